@@ -123,16 +123,16 @@ namespace Mod_Installer
 
 		private void SelectFolderButton_Click(object sender,EventArgs e)
 		{
-			using (FolderBrowserDialog SelectSportPath=new FolderBrowserDialog())
+			using (FolderBrowserDialog SelectFolderDialog=new FolderBrowserDialog())
 			{
 				// The dialog opens at whatever path the box holds; new folders are hidden because
 				// the game folder must already exist.
-				SelectSportPath.SelectedPath=InstallToTextBox.Text;
-				SelectSportPath.RootFolder=Environment.SpecialFolder.MyComputer;
-				SelectSportPath.ShowNewFolderButton=false;
-				if (SelectSportPath.ShowDialog()==DialogResult.OK)
+				SelectFolderDialog.SelectedPath=InstallToTextBox.Text;
+				SelectFolderDialog.RootFolder=Environment.SpecialFolder.MyComputer;
+				SelectFolderDialog.ShowNewFolderButton=false;
+				if (SelectFolderDialog.ShowDialog()==DialogResult.OK)
 				{
-					InstallToTextBox.Text=SelectSportPath.SelectedPath;
+					InstallToTextBox.Text=SelectFolderDialog.SelectedPath;
 					CLODPath=InstallToTextBox.Text;
 				}
 			}
