@@ -50,7 +50,7 @@ namespace Mod_Installer
 			label1.TabIndex=1;
 			label1.Text="Install To:";
 			// SelectFolderButton
-			SelectFolderButton.Font=new Font("Microsoft Sans Serif",8.25F,FontStyle.Regular,GraphicsUnit.Point,((byte)(0)));
+			SelectFolderButton.Font=new Font("Microsoft Sans Serif",8.25F,FontStyle.Regular,GraphicsUnit.Point,0);
 			SelectFolderButton.Location=new Point(513,6);
 			SelectFolderButton.Margin=new Padding(0);
 			SelectFolderButton.Name="SelectFolderButton";
