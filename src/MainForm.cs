@@ -24,7 +24,7 @@ namespace Mod_Installer
 			InitializeComponent();
 			// Forward slashes become backslashes so the suggested path uses one separator style.
 			CLODPath=Installer.GetSteamPath().Replace('/','\\')+"\\steamapps\\common\\il-2 sturmovik cliffs of dover\\";
-			// Pressing Escape now clicks Cancel, which exits the whole application.
+			// Pressing Escape clicks Cancel, which exits the whole application.
 			CancelButton=ButtonCancel;
 		}
 
